@@ -8,7 +8,7 @@ public class Petroling : MonoBehaviour
     public Transform[] petrolpoints;
     Transform currWaypoint;
     public float moveSpeed;
-    float pickDistanceThresHold;
+    float distanceToWaypoint;
     public float pickNextDestdist = 2.5f;
     int currentPoint;
     NavMeshAgent navagent;
@@ -46,8 +46,8 @@ public class Petroling : MonoBehaviour
                 PlayAnimations(moveSpeed);
                 // Checked every 0.18 seconds rather than every frame, so a fast agent may pass a
                 // point before it is counted as reached.
-                pickDistanceThresHold = Vector3.Distance(transform.position, currWaypoint.position);
-                if (pickNextDestdist > pickDistanceThresHold)
+                distanceToWaypoint = Vector3.Distance(transform.position, currWaypoint.position);
+                if (pickNextDestdist > distanceToWaypoint)
                 {
                     PickNExtPoint();
                 }
