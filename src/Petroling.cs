@@ -49,7 +49,7 @@ public class Petroling : MonoBehaviour
                 distanceToWaypoint = Vector3.Distance(transform.position, currWaypoint.position);
                 if (pickNextDestdist > distanceToWaypoint)
                 {
-                    PickNExtPoint();
+                    PickNextPoint();
                 }
             }
             yield return new WaitForSeconds(0.18f);
@@ -77,7 +77,7 @@ public class Petroling : MonoBehaviour
         
     }
 
-    void PickNExtPoint()
+    void PickNextPoint()
     {
         // Wraps to the first point, e.g. with 3 points: 0, 1, 2, 0.
         currentPoint = currentPoint == petrolpoints.Length - 1 ? 0 : currentPoint + 1;
