@@ -8,15 +8,15 @@ public class NoInternetConnection : MonoBehaviour
     /// Static, so the first instance survives scene loads and any later copy destroys itself in
     /// Start.
     /// </summary>
-    static NoInternetConnection nointernetConnnection;
+    static NoInternetConnection nointernetConnection;
     float cachetimescale;
     bool internetDisconnected;
     // Start is called before the first frame update
     void Start()
     {
-        if (nointernetConnnection == null)
+        if (nointernetConnection == null)
         {
-            nointernetConnnection = this;
+            nointernetConnection = this;
             DontDestroyOnLoad(gameObject);
         }
         else
