@@ -79,7 +79,7 @@ public class GameTests
         Game.LevelScene();
         var guard = Game.guard;
         foreach (int point in new[] { 0, 1, 2, 0 })
-            PlayUntil(() => Vector3.Distance(guard.transform.position, guard.petrolpoints[point].position) <= 2.5f);
+            PlayUntil(() => Vector3.Distance(guard.transform.position, guard.petrolpoints[point].position) <= guard.pickNextDestdist);
         Assert.True(guard.GetComponent<Animation>().IsPlaying("walk"));
         Time.timeScale = 0;
         var position = guard.transform.position;
